@@ -144,7 +144,7 @@ public class EndGameMng : MonoBehaviour {
     }
 
     void BtnClick_NextLevel() {
-        if (!PersistenceData.GetisLevelLocked(GlobelData.levelInGame + 1)) {
+        if (GlobelData.levelInGame + 1 != 25 && !PersistenceData.GetisLevelLocked(GlobelData.levelInGame + 1)) {
             // Incremented before CreateLevel so the new level is built and later results are
             // recorded for it.
             GlobelData.levelInGame ++;
