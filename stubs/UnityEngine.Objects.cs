@@ -48,6 +48,7 @@ namespace UnityEngine
         // Deep-copies a game object tree; fields that point into the copied tree point at the copies.
         public static Object Instantiate(Object original)
         {
+            if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
             var map = new Dictionary<Object, Object>();
             Engine.loading++;
             var copy = Copy((GameObject)original, null, map);
