@@ -18,10 +18,10 @@ public static class Host
         string line;
         while (!Application.quitRequested && (line = Console.ReadLine()) != null)
         {
-            try { if (!Do(line)) break; }
+            try { if (!Do(line)) return; }
             catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException) { Console.WriteLine(Commands); }
         }
-        Engine.SendToAll("OnApplicationQuit");
+        Do("quit");
     }
 
     public static void Start(string[] debugScripts, string prefsFile = null)
@@ -58,7 +58,9 @@ public static class Host
             case "show":
                 foreach (var root in Engine.Roots) Show(root.transform, "");
                 return true;
-            case "quit": return false;
+            case "quit":
+                Engine.SendToAll("OnApplicationQuit");
+                return false;
             default: Console.WriteLine(Commands); return true;
         }
         Engine.Frame();
