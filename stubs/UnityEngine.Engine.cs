@@ -48,10 +48,15 @@ namespace UnityEngine
             foreach (var go in Scene().ToList()) go.SendMessage(methodName, value);
         }
 
-        // One frame of a fixed 0.02 s step: Start, FixedUpdate, physics, Update, coroutines, OnGUI,
-        // then the destroys that are due.
+        // One frame of a fixed 0.02 s step: the destroys that came due since the last frame's Update
+        // (the host's input included), then Start, FixedUpdate, physics, Update, coroutines, OnGUI.
         public static void Frame()
         {
+            foreach (var due in pendingDestroys.Where(d => d.time <= Time.time).ToList())
+            {
+                pendingDestroys.Remove(due);
+                DestroyNow(due.target);
+            }
             frame++;
             Time.time = frame * Time.deltaTime;
             foreach (var b in Live().Where(b => !b.started)) { b.started = true; Call(b, "Start"); }
@@ -64,11 +69,6 @@ namespace UnityEngine
             foreach (var b in Live()) Call(b, "OnGUI");
             GUI.clicked = null;
             Input.EndFrame();
-            foreach (var due in pendingDestroys.Where(d => d.time <= Time.time).ToList())
-            {
-                pendingDestroys.Remove(due);
-                DestroyNow(due.target);
-            }
         }
 
         internal static IEnumerable<GameObject> Scene() { return Roots.SelectMany(Tree); }
