@@ -87,7 +87,7 @@ public static class Host
         Engine.Frame();
     }
 
-    public static void Wait(float seconds)
+    static void Wait(float seconds)
     {
         for (int i = 0; i < Math.Round(seconds / Time.deltaTime) && !Application.quitRequested; i++) Engine.Frame();
     }
