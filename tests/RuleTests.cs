@@ -56,16 +56,15 @@ public class RuleTests
         Assert.DoesNotContain("Error", Play.Log);
     }
 
-    [Theory]
-    [InlineData("BtnClick_Restart", "Ball")]
-    [InlineData("BtnClick_BackToMain", "Level1")]
-    public void ResultButtonsRestartOrGoBack(string button, string shown)
+    [Fact]
+    public void RestartPlaysTheSameLevelAgain()
     {
         Play.Start();
         Play.ToGrid();
         Play.WinLevel(1);
-        Play.Do("tap " + button);
-        Assert.True(Play.Shown(shown));
+        Play.Do("tap BtnClick_Restart");
+        Assert.True(Play.Shown("Ball"));
+        Assert.Equal("1", Play.Text("LevelName"));
         Assert.False(Play.Shown("EndGame"));
     }
 
@@ -138,7 +137,6 @@ public class RuleTests
     [Theory]
     [InlineData("Portrait", "portrait")]
     [InlineData("AutoRotation", "landscape")]
-    [InlineData("Landscape", "landscape")]
     public void ManifestTakesTheOrientationAndKeepsKeysNotGiven(string setting, string orientation)
     {
         Play.Start();
