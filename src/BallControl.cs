@@ -7,9 +7,7 @@ public class BallControl : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        // This array is replaced on the next line; the order of child sprites decides which one is
-        // used below.
-        white = new tk2dSprite[3];
+        // The order of child sprites decides which one is used below.
 		white = gameObject.GetComponentsInChildren<tk2dSprite> ();
         // Reparents the third child sprite to the ball's parent, so it no longer follows the ball.
         white[2].transform.parent = this.transform.parent;

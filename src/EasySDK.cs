@@ -100,7 +100,7 @@ public class EasySDK: MonoBehaviour {
 
 	void OnApplicationPause()
 	{
-		if (true == isPause) 
+		if (isPause) 
 		{
 			UmengController.onPause ();
 		} else 

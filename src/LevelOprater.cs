@@ -24,8 +24,8 @@ public class LevelOprater : MonoBehaviour {
             LevelContainer.transform.parent = this.transform;
         }
         // Level prefabs must be named Level_N under a Resources folder.
-        GameObject levelTemplate = (GameObject)Resources.Load("Level_" + level.ToString()) as GameObject;
-		GameObject levelCopy = (GameObject)Instantiate (levelTemplate) as GameObject;
+        GameObject levelTemplate = Resources.Load("Level_" + level.ToString()) as GameObject;
+		GameObject levelCopy = Instantiate (levelTemplate) as GameObject;
 		levelCopy.transform.parent = LevelContainer.transform;
 	}
 	

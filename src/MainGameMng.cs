@@ -21,9 +21,8 @@ public class MainGameMng : MonoBehaviour {
 	{
         numberOfPocketTm.text = PersistenceData.NumberOfKey.ToString();
         // Music is always switched back on whenever the main game view opens.
-        bool isCanPlayMusic = true;
-        GlobelData.canPlayMusic = isCanPlayMusic;
-		if (isCanPlayMusic) {
+        GlobelData.canPlayMusic = true;
+		if (GlobelData.canPlayMusic) {
 			red_rope.gameObject.SetActive(false);
 		}
 		else {

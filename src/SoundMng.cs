@@ -43,27 +43,24 @@ public class SoundMng : MonoBehaviour {
 	
 	public void Play (soundName sd)
 	{
-		int index = (int)sd;
 		// When music is off, play, stop and pause requests are all ignored.
 		if (GlobelData.canPlayMusic) {
-				Sound [index].Play ();				
+				Sound [(int)sd].Play ();				
 		}
 	}
 	
 	public void Stop (soundName sd)
 	{
-		int index = (int)sd;
 		if (GlobelData.canPlayMusic) {
-				Sound [index].Stop ();				
+				Sound [(int)sd].Stop ();				
 		}
 		
 	}
 	
 	public void Pause (soundName sd)
 	{
-		int index = (int)sd;
 		if (GlobelData.canPlayMusic) {
-				Sound [index].Pause ();	
+				Sound [(int)sd].Pause ();	
 		}
 	}
 }

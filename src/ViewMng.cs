@@ -32,11 +32,9 @@ public class ViewMng : MonoBehaviour {
 	}
 
 	public void ViewChange(ViewNames fromView,ViewNames toView) {
-        int i = (int)fromView;
-        int j = (int)toView;
         // Activating the target first keeps a view active when from and to are the same.
-        ViewObjs[j].SetActive(true);
-        ViewObjs[i].SetActive(false);
+        ViewObjs[(int)toView].SetActive(true);
+        ViewObjs[(int)fromView].SetActive(false);
 	}
 
 	/// <summary>
@@ -44,8 +42,7 @@ public class ViewMng : MonoBehaviour {
 	/// </summary>
 	/// <param name="openViewName">Open view name.</param>
 	public void OpenView(ViewNames openViewName) {
-		int i = (int)openViewName;
-		ViewObjs [i].SetActive (true);
+		ViewObjs [(int)openViewName].SetActive (true);
 	}
 
 	/// <summary>
@@ -53,8 +50,7 @@ public class ViewMng : MonoBehaviour {
 	/// </summary>
 	/// <param name="closeViewName">Close view name.</param>
 	public void CloseView(ViewNames closeViewName) {
-		int i = (int)closeViewName;
-		ViewObjs [i].SetActive (false);
+		ViewObjs [(int)closeViewName].SetActive (false);
 	}
 
 	public void RefreshAllTM() {
