@@ -3,12 +3,12 @@ using UnityEngine;
 public class CharacterControl : MonoBehaviour {
 
 	tk2dSpriteAnimator character;
-	bool canp;
+	bool canPlayDistanceAnimations;
 	
 	// Use this for initialization
 	void Start () {
 		character = GetComponent<tk2dSpriteAnimator> ();
-		canp = true;
+		canPlayDistanceAnimations = true;
 	}
 	
 	// Update is called once per frame
@@ -18,10 +18,10 @@ public class CharacterControl : MonoBehaviour {
 		                            + Mathf.Pow((BallControl.ballPosion.y - transform.localPosition.y),2));
 		// The mouth opens while the ball is closer than 2 units; at exactly 2 neither animation
 		// plays.
-		if (distans < 2 && canp) {
+		if (distans < 2 && canPlayDistanceAnimations) {
 			character.Play ("OpenMouth");
 		}
-		if (distans > 2 && canp) {
+		if (distans > 2 && canPlayDistanceAnimations) {
 			character.Play ("Stand");
 		}
 	}
@@ -31,7 +31,7 @@ public class CharacterControl : MonoBehaviour {
 		if (collider.name == "Ball") {
 			SoundMng.Instance.Play (SoundMng.soundName.eat);
 			// Blocks the distance-based animations so that Eat is not overridden.
-			canp = false;
+			canPlayDistanceAnimations = false;
 			character.Play ("Eat");
 			// The short delay lets the eat sound and animation begin before the ball disappears.
 			Destroy(collider.gameObject, 0.1f);

@@ -1,12 +1,12 @@
 using UnityEngine;
 using System.Collections;
 public class ClickMng : MonoBehaviour {
-	private static tk2dUICamera tempCamera;
+	private static tk2dUICamera uiCamera;
 	// Use this for initialization
 	IEnumerator Start () {
 		// Waits one frame before looking up the main camera's tk2dUICamera.
 		yield return null;
-		tempCamera = Camera.main.GetComponent<tk2dUICamera>();
+		uiCamera = Camera.main.GetComponent<tk2dUICamera>();
 	}
 	/// <summary>
 	/// Disables the click.
@@ -14,10 +14,10 @@ public class ClickMng : MonoBehaviour {
 	public static void DisableClick()
 	{
 		// Before the camera is found, both calls do nothing.
-		if(tempCamera)
+		if(uiCamera)
 		{
 			// Mask 0 matches no layer, so no clicks register.
-			tempCamera.AssignRaycastLayerMask(0);
+			uiCamera.AssignRaycastLayerMask(0);
 		}
 	}
 	/// <summary>
@@ -25,10 +25,10 @@ public class ClickMng : MonoBehaviour {
 	/// </summary>
 	public static void EnableClick()
 	{
-		if(tempCamera)
+		if(uiCamera)
 		{
 			// Mask -1 has every bit set, so all layers respond.
-			tempCamera.AssignRaycastLayerMask(-1);
+			uiCamera.AssignRaycastLayerMask(-1);
 		}
 	}
 	

@@ -45,14 +45,14 @@ public class LevelChoseMng : MonoBehaviour {
     {
 		// A 4 by 6 grid of 24 buttons, numbered 1 to 24 row by row.
 		int number = 0;
-		float height = 2.43f;
-		float width = -3.54f;
+		float y = 2.43f;
+		float x = -3.54f;
         for (int i = 0; i < 4; i++) {
             for (int j = 0; j < 6; j++) {
 				// x is incremented before use, so the columns sit at -2.54 to 2.46.
-				width++;
+				x++;
 				number++;
-				GameObject newBtn = Instantiate (Button_Prefab, new Vector3(width,height,0), Quaternion.identity) as GameObject;
+				GameObject newBtn = Instantiate (Button_Prefab, new Vector3(x,y,0), Quaternion.identity) as GameObject;
 				newBtn.transform.parent = BtnsContainer.transform;
 				newBtn.name = "Level" + number.ToString ();
 
@@ -64,9 +64,9 @@ public class LevelChoseMng : MonoBehaviour {
 				data.levelstar = newBtn.GetComponentInChildren<tk2dClippedSprite>();
 				ButtonList.Add (data);
 			}
-			width = -3.54f;
+			x = -3.54f;
 			// Each row is placed 1.24 units below the previous one, starting at y 2.43.
-			height -= 1.24f;
+			y -= 1.24f;
 		}
         InitData();
 	}

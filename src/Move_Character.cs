@@ -3,17 +3,17 @@ using System.Collections;
 
 public class Move_Character : MonoBehaviour {
 
-	float T;
+	float cycleEndTime;
 	// Use this for initialization
 	void Start () {
 		// A 10-second cycle: moves left for 5 seconds, then right for 5.
-		T = Time.time + 10;
+		cycleEndTime = Time.time + 10;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		
-		if (Time.time+5 < T) 
+		if (Time.time+5 < cycleEndTime) 
 		{
 			// 0.85 units per second.
 			transform.Translate(-0.85f*Time.deltaTime,0,0);
@@ -21,9 +21,9 @@ public class Move_Character : MonoBehaviour {
 		else
 		{
 			transform.Translate(0.85f*Time.deltaTime,0,0);
-			if(Time.time > T)
+			if(Time.time > cycleEndTime)
 			{
-				T = Time.time + 10;
+				cycleEndTime = Time.time + 10;
 			}
 		}
 	}

@@ -4,12 +4,12 @@ using System.Collections;
 public class Rmove : MonoBehaviour {
 		
 	
-		float item_time;
+		float swipeEndTime;
 		// Use this for initialization
 		void Start ()
 		{
 			// The trail and collider start off and turn on only while the mouse is held.
-			item_time = Time.time;
+			swipeEndTime = Time.time;
 			GetComponent<TrailRenderer> ().enabled = false;
 			GetComponent<BoxCollider> ().enabled = false;
 			
@@ -27,14 +27,14 @@ public class Rmove : MonoBehaviour {
 				// Enabling waits 0.01 seconds, so the object has moved to the press point first
 				// and no trail is drawn from the old spot.
 				StartCoroutine (Draw_line ());
-				item_time = Time.time + 1;
+				swipeEndTime = Time.time + 1;
 			}
 			// A single swipe is limited to 1 second; holding longer turns off cutting until the
 			// next press.
-			if (Input.GetMouseButtonUp (0) || Time.time > item_time) {	
+			if (Input.GetMouseButtonUp (0) || Time.time > swipeEndTime) {	
 						GetComponent<BoxCollider> ().enabled = false;
 						GetComponent<TrailRenderer> ().enabled = false;
-						item_time = Time.time + 1;
+						swipeEndTime = Time.time + 1;
 			}
 		}
 		

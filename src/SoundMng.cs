@@ -19,7 +19,7 @@ public class SoundMng : MonoBehaviour {
 	}
 
 	public AudioClip[] sound;
-	AudioSource[] Sound;
+	AudioSource[] audioSources;
 
 	private static SoundMng instance;
 
@@ -33,11 +33,11 @@ public class SoundMng : MonoBehaviour {
 		instance = this;
 		// One AudioSource per clip, so different sounds can overlap and each can be stopped on its
 		// own.
-		Sound = new AudioSource[sound.Length];
+		audioSources = new AudioSource[sound.Length];
 		
 		for (int i =0; i < sound.Length; i++) {
-				Sound [i] = this.gameObject.AddComponent<AudioSource> ();
-				Sound [i].clip = sound [i];
+				audioSources [i] = this.gameObject.AddComponent<AudioSource> ();
+				audioSources [i].clip = sound [i];
 		}
 	}
 	
@@ -45,14 +45,14 @@ public class SoundMng : MonoBehaviour {
 	{
 		// When music is off, play, stop and pause requests are all ignored.
 		if (GlobelData.canPlayMusic) {
-				Sound [(int)sd].Play ();				
+				audioSources [(int)sd].Play ();				
 		}
 	}
 	
 	public void Stop (soundName sd)
 	{
 		if (GlobelData.canPlayMusic) {
-				Sound [(int)sd].Stop ();				
+				audioSources [(int)sd].Stop ();				
 		}
 		
 	}
@@ -60,7 +60,7 @@ public class SoundMng : MonoBehaviour {
 	public void Pause (soundName sd)
 	{
 		if (GlobelData.canPlayMusic) {
-				Sound [(int)sd].Pause ();	
+				audioSources [(int)sd].Pause ();	
 		}
 	}
 }
