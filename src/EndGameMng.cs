@@ -44,8 +44,8 @@ public class EndGameMng : MonoBehaviour {
         ClickMng.EnableClick();
         int nextLevel = GlobelData.levelInGame + 1;
         // Completing a level unlocks the next one for free, except level 6, which stays locked and
-        // is left to the purchase prompt.
-        if (PersistenceData.GetisLevelLocked(nextLevel) && nextLevel != 6) {
+        // is left to the purchase prompt, and 25, as level 24 is the last.
+        if (PersistenceData.GetisLevelLocked(nextLevel) && nextLevel != 6 && nextLevel != 25) {
             PersistenceData.UnLockedLevel(nextLevel);
         }
     }
@@ -126,8 +126,9 @@ public class EndGameMng : MonoBehaviour {
     IEnumerator PersistenceHandle() {
         yield return new WaitForSeconds(1f);
         int nextLevel = GlobelData.levelInGame + 1;
-        // Still locked here means the free unlock in OnEnable was skipped, as for level 6.
-        if (PersistenceData.GetisLevelLocked(nextLevel)) {
+        // Still locked here means the free unlock in OnEnable was skipped, as for level 6; there is
+        // no level 25 to offer.
+        if (nextLevel != 25 && PersistenceData.GetisLevelLocked(nextLevel)) {
             buyObj.SetActive(true);
         }
     }
