@@ -22,6 +22,7 @@ public class MainGameMng : MonoBehaviour {
         numberOfPocketTm.text = PersistenceData.NumberOfKey.ToString();
         // Music is always switched back on whenever the main game view opens.
         GlobelData.canPlayMusic = true;
+        AudioListener.pause = false;
 		if (GlobelData.canPlayMusic) {
 			red_rope.gameObject.SetActive(false);
 		}
