@@ -96,9 +96,7 @@ public class EasySDK: MonoBehaviour {
         CheckGameBackgroundMusic();
 	}
 
-	private bool isPause = true;
-
-	void OnApplicationPause()
+	void OnApplicationPause(bool isPause)
 	{
 		if (isPause) 
 		{
@@ -107,7 +105,6 @@ public class EasySDK: MonoBehaviour {
 		{
 			UmengController.onResume (umengAppKey, UmengController.channel);
 		}
-		isPause = !isPause;
 	}
 
 	void OnApplicationQuit()
