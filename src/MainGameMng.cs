@@ -42,9 +42,14 @@ public class MainGameMng : MonoBehaviour {
     }
 	
 	void Start() {
-		// Subscribed in Start and never removed, so each instance keeps receiving these events.
+		// Subscribed in Start and removed in OnDestroy, so hiding the view keeps these events.
 		GameEventMng.GameOver += GameOver;
 		GameEventMng.GameFailed += GameFailed;
+	}
+
+	void OnDestroy() {
+		GameEventMng.GameOver -= GameOver;
+		GameEventMng.GameFailed -= GameFailed;
 	}
 	
 	void Update ()

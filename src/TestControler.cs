@@ -16,6 +16,10 @@ public class TestControler : MonoBehaviour {
 		GameEventMng.GameOver += testRegister;
 		TestQuickSort();
 	}
+	void OnDestroy()
+	{
+		GameEventMng.GameOver -= testRegister;
+	}
 	// Update is called once per frame
 	void Update () {
 		if (Input.GetKeyDown (KeyCode.Delete)) {

@@ -135,6 +135,7 @@ namespace UnityEngine
             if (component is MonoBehaviour b)
             {
                 if (b.live) { b.live = false; Call(b, "OnDisable"); }
+                if (b.awake) Call(b, "OnDestroy");
                 b.routines.Clear();
             }
             component.destroyed = true;
