@@ -51,7 +51,6 @@ public class RuleTests
         for (int i = 1; i <= 24; i++) PersistenceData.UnLockedLevel(i);
         Play.ToGrid();
         Play.WinLevel(24);
-        Play.Do("wait 1");
         Assert.True(PersistenceData.GetisLevelLocked(25));
         Assert.False(Play.Shown("BtnCLick_BuyNext"));
         Play.Do("tap BtnClick_NextLevel");
